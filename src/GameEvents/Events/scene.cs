@@ -1,0 +1,15 @@
+using GameEvents;
+using System;
+using System.Runtime.CompilerServices;
+using UnityEngine;
+
+namespace GameEvents.Events
+{
+	internal static class scene
+	{
+		/// <summary>
+		/// Static delegate; it is null until something subscribes.
+		/// </summary>
+		public static Action<Gesture> OnClickInScene;
+	}
+}
