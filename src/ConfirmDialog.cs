@@ -68,7 +68,7 @@ public class ConfirmDialog : UIController
     {
         // Closing first means onClosed listeners run, and the dialog is popped, before this
         // button's own event fires.
-        this.Close(true);
+        this.Close(false);
 
 		if (onSure != null) {
 			onSure (this, true);
@@ -95,7 +95,7 @@ public class ConfirmDialog : UIController
     public void Close(bool confirmed)
     {
 
-        // Both buttons pass true. Listeners run before Back().
+        // The confirm button passes true, the cancel button false. Listeners run before Back().
         if (onClosed != null)
         {
             onClosed(this, confirmed);

@@ -23,6 +23,6 @@ public class GameCenterAdapter : AchievementsControllerListener {
 	}
 	
 	public override void ShowHighscores() {
-		Debug.Log("ShowAchievements");
+		Debug.Log("ShowHighscores");
 	}
 }

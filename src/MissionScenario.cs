@@ -219,6 +219,7 @@ public class MissionScenario : Scenario
 
     public void doResurrection(ConfirmDialog _conf,bool _type){
         _conf.onSure -= doResurrection;
+        _conf.onCancel -= cancelResurrection;
         // A revival is spent only when the count is above zero; otherwise the shop is offered.
         if (Common.GetResurrectionNum()>0) {
             Game.pause = false;
@@ -241,7 +242,9 @@ public class MissionScenario : Scenario
     public void cancelResurrection(ConfirmDialog _conf,bool _type){
 
         Game.pause = false;
-        _conf.onCancel -= doResurrection;
+        _conf.onCancel -= cancelResurrection;
+        _conf.onSure -= doResurrection;
+        _conf.onSure -= gotoShop;
 
         scenarioTimer.pause = true;
         finished = true;
@@ -259,6 +262,7 @@ public class MissionScenario : Scenario
     public void gotoShop(ConfirmDialog _conf,bool _type){
         Game.pause = true;
         _conf.onSure -= gotoShop;
+        _conf.onCancel -= cancelResurrection;
         
         ShopScreen shop = ShopScreen.Find();
         shop.setInGame(true);
