@@ -1,0 +1,2 @@
+public class Airplane : Target {
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class UISlide : UIIndicator {
+	public void SetSlide(int index) {
+		SetState(index);
+	}
+}

@@ -1,0 +1,33 @@
+using UnityEngine;
+
+public class UIView : MonoBehaviour {
+	public bool show = true;
+	public Texture texture;
+	public bool blinking;
+
+	/// <summary>
+	/// On screen: the object is active and this view and every view above it show.
+	/// </summary>
+	public bool visible {
+		get {
+			if (!gameObject.activeInHierarchy)
+				return false;
+			for (Transform t = transform; t != null; t = t.parent) {
+				UIView view = t.GetComponent<UIView>();
+				if (view != null && !view.show)
+					return false;
+			}
+			return true;
+		}
+	}
+
+	// Callers switch the view's renderer on and off (PlayerPlaneSelector).
+	void Awake() {
+		if (renderer == null)
+			gameObject.AddComponent<MeshRenderer>();
+	}
+
+	public void Blink(bool value) {
+		blinking = value;
+	}
+}
