@@ -101,6 +101,9 @@ public class MissionStatistics : Statistics {
 					Show();
 				};
 			}
+			else {
+				Show();
+			}
 		}
 		else {
 			Show();
