@@ -59,7 +59,16 @@ public class MainMenu : UIController {
 	/// </summary>
 	public void exitGame(ConfirmDialog _conf, bool _type){
 		_conf.onSure -= exitGame;
+		_conf.onCancel -= keepPlaying;
 		Application.Quit();
+	}
+	
+	/// <summary>
+	/// Declining the quit removes both handlers, so a later dialog's onSure does not quit.
+	/// </summary>
+	void keepPlaying(ConfirmDialog _conf, bool _type){
+		_conf.onSure -= exitGame;
+		_conf.onCancel -= keepPlaying;
 	}
 	
 	void Start() {
@@ -205,6 +214,7 @@ public class MainMenu : UIController {
 				dialog.confirmButtonTip.text = "取消";
 				dialog.cancelButtonTip.text = "确定";
 				dialog.onSure += exitGame;
+				dialog.onCancel += keepPlaying;
 			}
 		}
 	}
