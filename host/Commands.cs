@@ -143,6 +143,8 @@ public static class Commands
 	{
 		UIText text = go.GetComponent<UIText>();
 		if (text != null && text.enabled && text.text.Length > 0) yield return text.text.Replace("\r", "").Replace("\n", " ");
+		TextMesh mesh = go.GetComponent<TextMesh>();
+		if (mesh != null) yield return mesh.text + " (size " + mesh.fontSize + ")";
 		UIView view = go.GetComponent<UIView>();
 		UIMissionButtonView mission = view as UIMissionButtonView;
 		if (mission != null) yield return "mission " + mission.title + (mission.locked ? ", locked" : ", medals " + mission.medalCount);

@@ -119,6 +119,14 @@ public static class Scenes
 		return medals;
 	}
 
+	/// <summary>A first-time guide, off until the screen shows it: an arrow with its text.</summary>
+	static void Guide(string name, Transform parent, string text)
+	{
+		GameObject guide = Make(name, parent);
+		Add<TextMesh>("GuideText", Make("leftArrow", guide.transform).transform).text = text;
+		guide.SetActive(false);
+	}
+
 	static T Hidden<T>(string name, Transform parent, string tag) where T : Component
 	{
 		GameObject go = Make(name, parent, tag);
@@ -234,6 +242,7 @@ public static class Scenes
 		campaign.pageController = campaignPage;
 		campaign.medalsInfo = Medals("medalsInfo", campaignPage.transform, l, "{0}/{1}");
 		campaignPage.dataProvider = campaign;
+		Guide("SkyTonightGuide", campaignPage.transform, "Choose a mission");
 
 		PageController achievementsPage = Page("Achievements", "Achievement", 6, typeof(UIAchievementButtonView), 2, out l);
 		AchievementsScreen achievements = achievementsPage.gameObject.AddComponent<AchievementsScreen>();
@@ -297,6 +306,7 @@ public static class Scenes
 		profile.resetButton = Button("resetButton", p, l);
 		profile.rateMeButton = Button("rateMeButton", p, l);
 		profile.rateMe = profile.gameObject.AddComponent<RateMe>();
+		Guide("SkyTonightGuiNickName", p, "Tap to set your nickname");
 
 		campaignPage.transform.parent = ui;
 		achievementsPage.transform.parent = ui;
