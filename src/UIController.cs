@@ -1,17 +1,8 @@
 using UnityEngine;
 
 public class UIController : MonoBehaviour {
-	private UIView m_view;
-
 	public UIView view {
-		get {
-			if (m_view == null) {
-				m_view = GetComponent<UIView>();
-				if (m_view == null)
-					m_view = gameObject.AddComponent<UIView>();
-			}
-			return m_view;
-		}
+		get { return UIView.Of(this); }
 	}
 
 	public bool show {

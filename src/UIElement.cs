@@ -6,19 +6,11 @@ using UnityEngine;
 public class UIElement : MonoBehaviour, UIEventListener {
 	public bool disable;
 	protected bool pressed;
-	private UIView m_view;
 
 	public int order { get; set; }
 
 	public UIView view {
-		get {
-			if (m_view == null) {
-				m_view = GetComponent<UIView>();
-				if (m_view == null)
-					m_view = gameObject.AddComponent<UIView>();
-			}
-			return m_view;
-		}
+		get { return UIView.Of(this); }
 	}
 
 	public bool show {

@@ -27,6 +27,14 @@ public class UIView : MonoBehaviour {
 			gameObject.AddComponent<MeshRenderer>();
 	}
 
+	/// <summary>
+	/// The UIView on the component's object, added when there is none.
+	/// </summary>
+	public static UIView Of(Component component) {
+		UIView view = component.GetComponent<UIView>();
+		return view != null ? view : component.gameObject.AddComponent<UIView>();
+	}
+
 	public void Blink(bool value) {
 		blinking = value;
 	}
