@@ -77,7 +77,7 @@ public class EasyTouch : MonoBehaviour {
 			if (touches.Length > 1 && f.mode == Mode.Tap) {
 				f.mode = Mode.None;
 			}
-			Gesture g = new Gesture { fingerIndex = t.fingerId, position = t.position, deltaPosition = t.deltaPosition, actionTime = f.time, pickObject = f.pick };
+			Gesture g = new Gesture();
 			bool ended = t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled;
 
 			if ((f.mode == Mode.Tap || f.mode == Mode.LongTap) && (t.position - f.start).magnitude > moveTolerance) {
@@ -119,8 +119,7 @@ public class EasyTouch : MonoBehaviour {
 			float angle = Mathf.Atan2(twistLine.x * line.y - twistLine.y * line.x, Vector2.Dot(twistLine, line)) * Mathf.Rad2Deg;
 			if (Mathf.Abs(angle) > 0.01f) {
 				twisting = true;
-				Gesture g = new Gesture { position = (touches[0].position + touches[1].position) / 2f, twistAngle = angle };
-				if (On_Twist != null) On_Twist(g);
+				if (On_Twist != null) On_Twist(new Gesture());
 			}
 		}
 		twistLine = line;

@@ -1,13 +1,3 @@
-// Stand-in for the EasyTouch touch plugin's gesture argument: where and what a touch gesture touched.
-using UnityEngine;
-
+// Stand-in for the EasyTouch touch plugin's gesture argument: the game's handlers read none of its fields.
 public class Gesture {
-	public int fingerIndex;
-	public Vector2 position;
-	public Vector2 deltaPosition;
-	// Seconds since the finger went down.
-	public float actionTime;
-	public GameObject pickObject;
-	// Degrees turned since the last frame (Twist only).
-	public float twistAngle;
 }

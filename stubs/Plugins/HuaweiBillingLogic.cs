@@ -3,9 +3,6 @@ using UnityEngine;
 using System;
 
 public class HuaweiBillingLogic : MonoBehaviour {
-	// The object the SDK would send its answers to.
-	public string gameObjectName;
-
 	private static bool nextPaid;
 
 	// Test hook: only the next purchase answers paid.
@@ -14,7 +11,6 @@ public class HuaweiBillingLogic : MonoBehaviour {
 	}
 
 	public void initHuaweiSDK(string gameObjectName) {
-		this.gameObjectName = gameObjectName;
 		Debug.Log("[billing] Huawei SDK stand-in started for " + gameObjectName);
 	}
 

@@ -1,12 +1,5 @@
-// Stand-in for the EasyTouch plugin's virtual screen: the screen size the joysticks lay themselves out in.
-using UnityEngine;
-
+// Stand-in for the EasyTouch plugin's virtual screen: the joysticks lay themselves out in the real screen, so there is nothing to compute.
 public class VirtualScreen {
-	public static float width;
-	public static float height;
-
 	public static void ComputeVirtualScreen() {
-		width = Screen.width;
-		height = Screen.height;
 	}
 }

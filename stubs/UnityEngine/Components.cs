@@ -6,8 +6,6 @@ namespace UnityEngine
 {
 	public class Texture : Object { }
 
-	public class Texture2D : Texture { }
-
 	public sealed class AudioClip : Object { }
 
 	public sealed class Mesh : Object
@@ -34,7 +32,6 @@ namespace UnityEngine
 	{
 		public string text = string.Empty;
 		public int fontSize;
-		public Color color = Color.white;
 	}
 
 	public sealed class ParticleSystem : Component
@@ -53,19 +50,13 @@ namespace UnityEngine
 	public sealed class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public float volume = 1f;
-		public bool isPlaying { get; private set; }
-		public void Play() { isPlaying = true; Debug.Log("[sound] " + (clip != null ? clip.name : name)); }
-		public void Stop() { isPlaying = false; }
-		public void PlayOneShot(AudioClip clip) { Debug.Log("[sound] " + (clip != null ? clip.name : name)); }
+		public void Play() { Debug.Log("[sound] " + (clip != null ? clip.name : name)); }
 	}
 
 	public struct RaycastHit
 	{
-		public Vector3 point;
 		public float distance;
 		public Collider collider;
-		public Transform transform { get { return collider != null ? collider.transform : null; } }
 	}
 
 	public class Collider : Component
@@ -99,7 +90,6 @@ namespace UnityEngine
 				far = Math.Min(far, Math.Max(t1, t2));
 				if (near > far) return false;
 			}
-			hitInfo.point = ray.GetPoint(near);
 			hitInfo.distance = near;
 			hitInfo.collider = this;
 			return true;

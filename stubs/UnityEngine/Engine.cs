@@ -208,11 +208,6 @@ namespace UnityEngine
 			invokes.RemoveAll(i => ReferenceEquals(i.target, target) && (method == null || i.method == method));
 		}
 
-		internal static bool IsInvoking(MonoBehaviour target, string method)
-		{
-			return invokes.Exists(i => ReferenceEquals(i.target, target) && i.method == method);
-		}
-
 		/// <summary>Sends OnApplicationPause to every running behaviour, as the engine does when the app goes to or comes back from the background.</summary>
 		public static void Pause(bool paused)
 		{

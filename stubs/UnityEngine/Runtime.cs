@@ -11,8 +11,6 @@ namespace UnityEngine
 		public static float time { get; private set; }
 		public static float deltaTime { get; private set; }
 		public static float unscaledDeltaTime { get; private set; }
-		public static float realtimeSinceStartup { get; private set; }
-		public static int frameCount { get; private set; }
 		public static float timeScale { get { return scale; } set { scale = Math.Max(0f, value); } }
 
 		internal static void Advance(float dt)
@@ -20,11 +18,9 @@ namespace UnityEngine
 			unscaledDeltaTime = dt;
 			deltaTime = dt * scale;
 			time += deltaTime;
-			realtimeSinceStartup += dt;
-			frameCount++;
 		}
 
-		internal static void Clear() { time = deltaTime = unscaledDeltaTime = realtimeSinceStartup = 0f; frameCount = 0; scale = 1f; }
+		internal static void Clear() { time = deltaTime = unscaledDeltaTime = 0f; scale = 1f; }
 	}
 
 	public struct Touch
@@ -32,7 +28,6 @@ namespace UnityEngine
 		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
 		public Vector2 deltaPosition { get; set; }
-		public float deltaTime { get; set; }
 		public int tapCount { get; set; }
 		public TouchPhase phase { get; set; }
 	}
@@ -41,14 +36,11 @@ namespace UnityEngine
 	{
 		static readonly Queue<Touch[]> queued = new Queue<Touch[]>();
 		static readonly List<KeyCode> toPress = new List<KeyCode>(), toRelease = new List<KeyCode>();
-		static readonly HashSet<KeyCode> down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>(), held = new HashSet<KeyCode>();
+		static readonly HashSet<KeyCode> down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
 		static Touch[] current = new Touch[0];
 
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
-		public static bool GetKey(KeyCode key) { return held.Contains(key); }
-		public static int touchCount { get { return current.Length; } }
-		public static Touch GetTouch(int index) { return current[index]; }
 		public static Touch[] touches { get { return (Touch[])current.Clone(); } }
 
 		/// <summary>Host side: the key goes down in the next frame and up in the frame after.</summary>
@@ -57,22 +49,20 @@ namespace UnityEngine
 		/// <summary>Host side: one frame's touches; each frame takes one queued set.</summary>
 		public static void QueueTouches(params Touch[] frame) { queued.Enqueue(frame); }
 
-		public static int queuedFrames { get { return queued.Count; } }
-
 		internal static void NextFrame()
 		{
 			down.Clear();
 			up.Clear();
-			foreach (KeyCode k in toRelease) { up.Add(k); held.Remove(k); }
+			foreach (KeyCode k in toRelease) up.Add(k);
 			toRelease.Clear();
-			foreach (KeyCode k in toPress) { down.Add(k); held.Add(k); toRelease.Add(k); }
+			foreach (KeyCode k in toPress) { down.Add(k); toRelease.Add(k); }
 			toPress.Clear();
 			current = queued.Count > 0 ? queued.Dequeue() : new Touch[0];
 		}
 
 		internal static void Clear()
 		{
-			queued.Clear(); toPress.Clear(); toRelease.Clear(); down.Clear(); up.Clear(); held.Clear();
+			queued.Clear(); toPress.Clear(); toRelease.Clear(); down.Clear(); up.Clear();
 			current = new Touch[0];
 		}
 	}
@@ -143,7 +133,6 @@ namespace UnityEngine
 		public static RuntimePlatform platform { get; set; } = RuntimePlatform.LinuxPlayer;
 		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 		public static string loadedLevelName { get; internal set; } = string.Empty;
-		public static bool isPlaying { get { return true; } }
 
 		/// <summary>Host side: Quit was called.</summary>
 		public static bool quitRequested { get; private set; }
@@ -187,7 +176,6 @@ namespace UnityEngine
 
 		public string text { get; set; }
 		public bool active { get; set; }
-		public bool done { get { return !active; } }
 
 		public static TouchScreenKeyboard Open(string text)
 		{
