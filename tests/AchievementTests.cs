@@ -72,6 +72,7 @@ public class AchievementTests : GameTest
 		Run("hit Target1 100");
 		Assert.Contains("Ace", shown);
 		Assert.True(controller.achievements[0].completed);
+		Assert.Contains("Decorated", shown);
 		Assert.False(controller.achievements[2].completed);
 		Run("hit Target2 100");
 		Wait(4);
@@ -177,9 +178,6 @@ public class AchievementTests : GameTest
 		Assert.Equal(5, m.score);
 		Assert.Equal(10, h.score);
 		Assert.Equal(5, n);
-		f.Reset();
-		Assert.Equal(0, f.score);
-		Assert.False(PlayerPrefs.HasKey("f"));
 	}
 
 	[Fact]

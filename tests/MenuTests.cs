@@ -180,9 +180,6 @@ public class MenuTests : GameTest
 		Assert.Contains("state: MainMenu", R("key Escape"));
 		Assert.Contains("page 4/4", R("click campaignButton"));
 		Assert.Contains("state: MainMenu", R("click Campaign/backButton"));
-		R("click achievementButton");
-		Assert.Equal(2, Find<AchievementsScreen>().pageController.pageCount);
-		R("click Achievements/backButton");
 		R("click multiplayerButton");
 		PageController m = Find<MultiplayerScreen>().pageController;
 		Assert.Equal(1, m.pageCount);

@@ -131,6 +131,7 @@ public class MissionTests : GameTest
 		Assert.Equal(4, Common.GetResurrectionNum());
 		Assert.False(Player.Find().plane.armorRate <= 0);
 		Assert.False(s.scenarioTimer.pause);
+		Assert.Equal(1f, Time.timeScale);
 		Assert.Equal(0, finishedCount);
 	}
 
@@ -147,7 +148,8 @@ public class MissionTests : GameTest
 		Assert.Equal(1, finishedCount);
 		Assert.Equal(s.scenarioTimer.value, Game.time, 3);
 		Assert.Single(log.FindAll(l => l.StartsWith("Achievement <achievement.gametime>")));
-		Run("wait 4");
+		Engine.Pause(false);
+		Assert.Contains("state: Statistics", Run("wait 4"));
 		Assert.Equal(1, finishedCount);
 	}
 
@@ -190,7 +192,10 @@ public class MissionTests : GameTest
 	[Fact]
 	public void PauseMenuPausesAndResumes()
 	{
-		MissionScenario s = Play();
+		Load();
+		Engine.Pause(false);
+		Assert.Contains("state: ObjectiveScreen", Commands.Report());
+		Run("click startButton");
 		Assert.Contains("state: PauseMenu", Run("click menuButton"));
 		Assert.Equal(0f, Time.timeScale);
 		Assert.False(TouchOn());
@@ -200,6 +205,7 @@ public class MissionTests : GameTest
 		Assert.Contains("state: PauseMenu", Run("key Escape"));
 		Assert.Contains("state: HUD", Run("key Escape"));
 		Engine.Pause(true);
+		Assert.Contains("state: HUD", Commands.Report());
 		Engine.Pause(false);
 		Assert.Contains("state: PauseMenu", Commands.Report());
 		Assert.Equal(0f, Time.timeScale);
@@ -209,14 +215,6 @@ public class MissionTests : GameTest
 		string r = Run("wait 1");
 		Assert.Contains("scene: Menu", r);
 		Assert.Contains("state: Campaign", r);
-	}
-
-	[Fact]
-	public void ApplicationResumeBeforeStartKeepsObjective()
-	{
-		Load();
-		Engine.Pause(false);
-		Assert.Contains("state: ObjectiveScreen", Commands.Report());
 	}
 
 	[Fact]
