@@ -102,7 +102,7 @@ namespace UnityEngine
 		{
 			hitInfo = new RaycastHit();
 			bool found = false;
-			foreach (GameObject go in Engine.Live())
+			foreach (GameObject go in Engine.objects)
 			{
 				if (!go.activeInHierarchy || ((1 << go.layer) & layerMask) == 0) continue;
 				foreach (Collider c in go.GetComponents<Collider>())
@@ -123,7 +123,7 @@ namespace UnityEngine
 			get
 			{
 				Camera first = null;
-				foreach (GameObject go in Engine.Live())
+				foreach (GameObject go in Engine.objects)
 				{
 					if (!go.activeInHierarchy) continue;
 					Camera c = go.GetComponent<Camera>();

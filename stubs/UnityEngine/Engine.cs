@@ -24,12 +24,8 @@ namespace UnityEngine
 
 		public static void RegisterScene(string name, Action build) { scenes[name] = build; }
 
-		internal static List<GameObject> Live()
-		{
-			List<GameObject> list = new List<GameObject>();
-			foreach (GameObject go in objects) if (!go.destroyed) list.Add(go);
-			return list;
-		}
+		/// <summary>A copy of the live objects, for loops that may create or destroy some (objects holds only live ones).</summary>
+		static List<GameObject> Live() { return new List<GameObject>(objects); }
 
 		/// <summary>Runs a builder as a scene load does: Awake and OnEnable of what it adds come after it returns.</summary>
 		public static void Build(Action build)

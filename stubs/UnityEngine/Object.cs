@@ -23,7 +23,7 @@ namespace UnityEngine
 
 		public static Object FindObjectOfType(Type type)
 		{
-			foreach (GameObject go in Engine.Live())
+			foreach (GameObject go in Engine.objects)
 			{
 				if (!go.activeInHierarchy) continue;
 				foreach (Component c in go.components)
@@ -164,7 +164,7 @@ namespace UnityEngine
 			{
 				string path = name.TrimStart('/');
 				int slash = path.IndexOf('/');
-				foreach (GameObject go in Engine.Live())
+				foreach (GameObject go in Engine.objects)
 				{
 					if (go.transform.parent != null || go.name != path.Substring(0, slash)) continue;
 					Transform t = go.transform.Find(path.Substring(slash + 1));
@@ -172,14 +172,14 @@ namespace UnityEngine
 				}
 				return null;
 			}
-			foreach (GameObject go in Engine.Live())
+			foreach (GameObject go in Engine.objects)
 				if (go.name == name && go.activeInHierarchy) return go;
 			return null;
 		}
 
 		public static GameObject FindWithTag(string tag)
 		{
-			foreach (GameObject go in Engine.Live())
+			foreach (GameObject go in Engine.objects)
 				if (go.tag == tag && go.activeInHierarchy) return go;
 			return null;
 		}
