@@ -30,7 +30,7 @@ public class EasyTouch : MonoBehaviour {
 	public static event TwistEndHandler On_TwistEnd;
 
 	public bool enabledNGuiMode;
-	// Picks the object under a touch (Gesture.pickObject); a touch that begins on one drags, elsewhere it swipes.
+	// Picks the collider under a touch: a touch that begins on one drags, elsewhere it swipes.
 	public bool autoSelect;
 	public LayerMask pickableLayers = -1;
 	public List<Camera> nGUICameras = new List<Camera>();
