@@ -32,6 +32,15 @@ public class Leaderboard : MonoBehaviour {
 	}
 
 	/// <summary>
+	/// Update Leaderboard score only when value is higher.
+	/// </summary>
+	public void UpdateScoreIfNeed(int value) {
+		if (value > score) {
+			UpdateScore(value);
+		}
+	}
+
+	/// <summary>
 	/// Reset score.
 	/// </summary>
 	public virtual void Reset() {

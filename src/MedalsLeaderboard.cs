@@ -4,10 +4,4 @@ public class MedalsLeaderboard : Leaderboard {
 	public static MedalsLeaderboard Find() {
 		return (MedalsLeaderboard) FindObjectOfType(typeof(MedalsLeaderboard));
 	}
-
-	public void UpdateScoreIfNeed(int value) {
-		if (value > score) {
-			UpdateScore(value);
-		}
-	}
 }
