@@ -11,9 +11,7 @@ public class AchievementTests : GameTest
 
 	void Boot()
 	{
-		Scenes.Start();
-		Engine.Run(1f);
-		Commands.Report();
+		StartGame();
 		controller = AchievementsController.Find();
 		dialogs = controller.transform.parent.GetComponentInChildren<AchievementDialogController>();
 	}

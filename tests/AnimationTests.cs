@@ -7,8 +7,7 @@ public class AnimationTests : GameTest
 {
 	static void Mission()
 	{
-		Scenes.Start();
-		Engine.Run(1f);
+		StartGame();
 		Application.LoadLevel("Mission");
 		Engine.Step();
 	}
@@ -21,8 +20,6 @@ public class AnimationTests : GameTest
 	}
 
 	static T Make<T>() where T : Component { return new GameObject("Test").AddComponent<T>(); }
-
-	static void Steps(int n, float dt) { for (int i = 0; i < n; i++) Engine.Step(dt); }
 
 	static void Near(Vector3 expected, Vector3 actual) { Assert.True((expected - actual).magnitude < 1e-3f, actual.x + " " + actual.y + " " + actual.z); }
 

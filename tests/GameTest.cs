@@ -30,6 +30,15 @@ public abstract class GameTest : IDisposable
 		Debug.onLog += log.Add;
 	}
 
+	/// <summary>Starts the game as the program does: the Boot scene, then a second of frames into the menu.</summary>
+	protected static string StartGame() { Scenes.Start(); Engine.Run(1f); return Commands.Report(); }
+
+	protected static string LoadScene(string scene) { Application.LoadLevel(scene); Engine.Run(1f); return Commands.Report(); }
+
+	protected static T Find<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectOfType<T>(); }
+
+	protected static void Steps(int n, float dt) { for (int i = 0; i < n; i++) Engine.Step(dt); }
+
 	public void Dispose()
 	{
 		Debug.onLog -= log.Add;

@@ -6,10 +6,7 @@ public class MenuTests : GameTest
 	class RecordPatch : Patch { public int applied; public override void Apply() { applied++; } }
 
 	static string R(string c) { return Commands.Run(c); }
-	static T Find<T>() where T : Object { return Object.FindObjectOfType<T>(); }
 	static MissionData[] Missions() { return CampaignData.Find().missionData; }
-	static string Play() { Scenes.Start(); Engine.Run(1f); return Commands.Report(); }
-	static string Menu() { Application.LoadLevel("Menu"); Engine.Run(1f); return Commands.Report(); }
 
 	[Fact]
 	public void BootSetsSoundAppliesPatchesOpensRangesAndLoadsMenu()
@@ -41,7 +38,7 @@ public class MenuTests : GameTest
 	[Fact]
 	public void MainMenuButtonsOpenTheirScreens()
 	{
-		Play();
+		StartGame();
 		Assert.Contains("state: Campaign", R("click campaignButton"));
 		Assert.Contains("state: MainMenu", R("click Campaign/backButton"));
 		Assert.Contains("state: MultiplayerList", R("click multiplayerButton"));
@@ -64,7 +61,7 @@ public class MenuTests : GameTest
 	public void MultiplayerButtonFollowsLan()
 	{
 		Application.internetReachability = NetworkReachability.NotReachable;
-		Assert.Contains("multiplayerButton: disabled", Play());
+		Assert.Contains("multiplayerButton: disabled", StartGame());
 		Assert.DoesNotContain("multiplayerButton: disabled", R("lan on"));
 		Assert.Contains("multiplayerButton: disabled", R("lan off"));
 		Assert.Contains("state: MainMenu", R("click multiplayerButton"));
@@ -73,7 +70,7 @@ public class MenuTests : GameTest
 	[Fact]
 	public void EscapeQuitsOnlyOnTheQuitChoice()
 	{
-		Play();
+		StartGame();
 		string r = R("key Escape");
 		Assert.Contains("state: ConfirmDialog", r);
 		Assert.Contains("cancelButtonTip: 确定", r);
@@ -90,23 +87,23 @@ public class MenuTests : GameTest
 	public void CampaignAtStartAndLogoOnceBlinkUntilAMissionIsCompleted()
 	{
 		MainMenu.showCampaignAtStart = true;
-		string r = Play();
+		string r = StartGame();
 		Assert.Contains("state: Campaign", r);
 		Assert.Contains("logoText", r);
 		Assert.False(MainMenu.showCampaignAtStart);
 		Assert.DoesNotContain("logoText", R("wait 2"));
 		Assert.Contains("campaignButton: blinking", R("click Campaign/backButton"));
-		r = Menu();
+		r = LoadScene("Menu");
 		Assert.Contains("state: MainMenu", r);
 		Assert.DoesNotContain("logoText", r);
 		Missions()[0].UpdateStatus(MissionData.Status.Bronze);
-		Assert.DoesNotContain("blinking", Menu());
+		Assert.DoesNotContain("blinking", LoadScene("Menu"));
 	}
 
 	[Fact]
 	public void PlaneTapZoneOpensCampaignUnlessPlaneLocked()
 	{
-		Play();
+		StartGame();
 		Assert.Contains("state: Campaign", R("click planeTapZone"));
 		R("click Campaign/backButton");
 		R("click PlaneSelector/rightButton");
@@ -116,7 +113,7 @@ public class MenuTests : GameTest
 	[Fact]
 	public void CampaignPagesMedalsAndMissionLoading()
 	{
-		Play();
+		StartGame();
 		Missions()[0].UpdateStatus(MissionData.Status.Gold);
 		Missions()[7].UpdateStatus(MissionData.Status.Silver);
 		string r = R("click campaignButton");
@@ -166,7 +163,7 @@ public class MenuTests : GameTest
 	[Fact]
 	public void PageControllerCountsBoundsStoredPageAndBack()
 	{
-		Play();
+		StartGame();
 		PageController c = Find<CampaignScreen>().pageController;
 		R("click campaignButton");
 		Assert.Equal(4, c.pageCount);
@@ -190,7 +187,7 @@ public class MenuTests : GameTest
 	public void PlaneSelectorBrowsesLocksAndKeepsPickablePlane()
 	{
 		PlayerPrefs.SetInt(MissionData.Key(0, "status"), 3);
-		string r = Play();
+		string r = StartGame();
 		Assert.Contains("leftButton: disabled", r);
 		Assert.Contains("medalsLabel: 3\n", r);
 		Assert.Contains("nameText: Falcon", R("click PlaneSelector/rightButton"));
@@ -201,13 +198,13 @@ public class MenuTests : GameTest
 		Assert.True(Find<PlayerPlaneSelector>().PlayerModeLock);
 		Assert.Equal(1, Player.planeType);
 		Assert.Contains("rightButton: disabled", R("click PlaneSelector/rightButton"));
-		Assert.Contains("nameText: Falcon", Menu());
+		Assert.Contains("nameText: Falcon", LoadScene("Menu"));
 	}
 
 	[Fact]
 	public void ProfileNicknameFilterSoundAndRate()
 	{
-		Play();
+		StartGame();
 		R("click nickButton");
 		R("type Ace");
 		Assert.Contains("nickLabel: Ace", R("enter"));
@@ -230,7 +227,7 @@ public class MenuTests : GameTest
 	[Fact]
 	public void ResetWipesProfileOnlyOnConfirm()
 	{
-		Play();
+		StartGame();
 		Missions()[0].UpdateStatus(MissionData.Status.Gold);
 		Player.planeType = 1;
 		bool? closed = null;

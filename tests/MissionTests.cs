@@ -18,8 +18,7 @@ public class MissionTests : GameTest
 
 	MissionScenario Load()
 	{
-		Scenes.Start();
-		Engine.Run(1f);
+		StartGame();
 		Run("click campaignButton", "click Mission1");
 		MissionScenario s = Scenario();
 		s.onFinished += delegate { finishedCount++; };

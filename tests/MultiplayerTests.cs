@@ -4,14 +4,11 @@ using Xunit;
 public class MultiplayerTests : GameTest
 {
 	static string R(string c) { return Commands.Run(c); }
-	static T Find<T>() where T : Object { return Object.FindObjectOfType<T>(); }
-	static void Play() { Scenes.Start(); Engine.Run(1f); }
-	static string Load(string scene) { Application.LoadLevel(scene); Engine.Run(1f); return Commands.Report(); }
 
 	[Fact]
 	public void ChoosingAScenarioStoresItAndLoadsMultiplayer()
 	{
-		Play();
+		StartGame();
 		MultiplayerManager.gameType = null;
 		Assert.Contains("Scenario2: Assault", R("click multiplayerButton"));
 		Assert.Contains("scene: Multiplayer", R("click Scenario2"));
@@ -22,17 +19,17 @@ public class MultiplayerTests : GameTest
 	[Fact]
 	public void StartGameStoresModeLoadsServerBackGoesBackMenuButtonLeaves()
 	{
-		Play();
+		StartGame();
 		MultiplayerScenarioLoader.multiplayerScenario = 0;
-		Assert.Contains("state: StartGame", Load("Multiplayer"));
+		Assert.Contains("state: StartGame", LoadScene("Multiplayer"));
 		Assert.Contains("scene: Server", R("click assaultButton"));
 		Assert.Equal(1, MultiplayerScenarioLoader.multiplayerScenario);
 		Assert.Contains("scene: Menu", R("click menuButton"));
 		Assert.DoesNotContain("Network.Disconnect", log);
-		Load("Multiplayer");
+		LoadScene("Multiplayer");
 		Assert.Contains("scene: Server", R("click deathmatchButton"));
 		Assert.Equal(0, MultiplayerScenarioLoader.multiplayerScenario);
-		Load("Multiplayer");
+		LoadScene("Multiplayer");
 		Find<UIStatesController>().Show("TeamSelection");
 		Find<StartGame>().Show();
 		Assert.Contains("state: TeamSelection", R("click StartGame/backButton"));
@@ -41,7 +38,7 @@ public class MultiplayerTests : GameTest
 	[Fact]
 	public void PlayersStatisticsSortsHighlightsFollowsFragsAndPicksLayer()
 	{
-		Play();
+		StartGame();
 		Application.LoadLevel("Multiplayer");
 		Engine.Step();
 		GameObject go = new GameObject("Frags");

@@ -7,8 +7,7 @@ public class ScreenTests : GameTest
 {
 	static void Load(string scene = null)
 	{
-		Scenes.Start();
-		Engine.Run(1f);
+		StartGame();
 		if (scene == null) return;
 		Application.LoadLevel(scene);
 		Engine.Run(0.1f);
@@ -17,8 +16,6 @@ public class ScreenTests : GameTest
 	static T Find<T>(string scene = "Multiplayer") where T : Component { Load(scene); return Object.FindObjectOfType<T>(); }
 
 	static string State() { return Object.FindObjectOfType<UIStatesController>().current; }
-
-	static void Steps(int n, float dt) { for (int i = 0; i < n; i++) Engine.Step(dt); }
 
 	[Fact]
 	public void LoadingScreenShowAnimatesWithTime()

@@ -25,8 +25,7 @@ public class TouchTests : GameTest
 	[Fact]
 	public void MissionStickTiltsPlaneTapClicksPauseTogglesLeavingDisposes()
 	{
-		Scenes.Start();
-		Engine.Run(1f);
+		StartGame();
 		Commands.Run("click campaignButton");
 		Commands.Run("click Mission1");
 		Commands.Run("click startButton");
