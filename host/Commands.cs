@@ -85,7 +85,10 @@ public static class Commands
 			GameObject go = Find(words[1]);
 			Target target = go != null ? go.GetComponent<Target>() : null;
 			if (target == null) return "no target " + words[1];
-			target.Hit(new Damage(Player.id, amount), go.transform.position);
+			// Fire on the local player's own plane is an enemy's; anything else is the player's.
+			Player player = Player.Find();
+			bool own = player != null && player.plane == target;
+			target.Hit(new Damage(own ? Player.id + 1 : Player.id, amount), go.transform.position);
 			break;
 		}
 		case "lan":
@@ -112,7 +115,7 @@ public static class Commands
 		return new Touch { fingerId = 0, position = position, deltaPosition = delta, phase = phase, tapCount = 1 };
 	}
 
-	/// <summary>The lines logged since the last report (each once, with its count when repeated), the scene, each states controller's state and what is on screen.</summary>
+	/// <summary>The lines logged since the last report (each once, with its count when repeated), the scene, each states controller's state, what is on screen and the player's plane's tilt.</summary>
 	public static string Report()
 	{
 		Listen();
@@ -136,6 +139,10 @@ public static class Commands
 		foreach (GameObject go in All())
 			if (OnScreen(go))
 				foreach (string value in Values(go)) b.Append(go.name).Append(": ").Append(value).Append('\n');
+		Player local = Player.Find();
+		PlaneIdleAnimation idle = local != null && local.plane != null && local.plane.gameObject.activeInHierarchy ? local.plane.GetComponent<PlaneIdleAnimation>() : null;
+		float tilt = idle != null ? idle.transform.localRotation.eulerAngles.z : 0;
+		if (idle != null) b.Append(idle.name).Append(": tilt ").Append(Mathf.RoundToInt(tilt > 180 ? tilt - 360 : tilt)).Append('\n');
 		return b.ToString();
 	}
 

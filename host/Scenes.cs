@@ -445,6 +445,11 @@ public static class Scenes
 
 		PlayerSpawner spawner = Add<PlayerSpawner>("PlayerSpawner", null);
 		spawner.transform.position = new Vector3(100, 240, 0);
+		// The plane prefab: an inactive template outside the scene's roots; the spawner's copy is the plane in play.
+		spawner.airplanePrefab = new GameObject("PlayerPlane");
+		spawner.airplanePrefab.SetActive(false);
+		spawner.airplanePrefab.AddComponent<Airplane>();
+		spawner.airplanePrefab.AddComponent<PlaneIdleAnimation>().movement = spawner.airplanePrefab.AddComponent<PlaneMovementExt>();
 		Add<Player>("Player", null, "Player");
 		Add<FragsController>("FragsController", null, "FragsController");
 		Add<GameWorldSpace>("GameWorldSpace", null, "GameWorldSpace");

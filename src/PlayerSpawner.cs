@@ -3,7 +3,7 @@ using System;
 
 public class PlayerSpawner : MonoBehaviour {
 	/// <summary>
-	/// Optional; without it the plane is a bare "PlayerPlane" object.
+	/// Optional, may be an inactive template; its copy takes its name and is active. Without it the plane is a bare "PlayerPlane" object.
 	/// </summary>
 	public GameObject airplanePrefab;
 
@@ -13,6 +13,8 @@ public class PlayerSpawner : MonoBehaviour {
 		Airplane plane;
 		if (airplanePrefab != null) {
 			GameObject obj = (GameObject) Instantiate(airplanePrefab, transform.position, transform.rotation);
+			obj.name = airplanePrefab.name;
+			obj.SetActive(true);
 			plane = obj.GetComponent<Airplane>();
 		}
 		else {

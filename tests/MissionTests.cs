@@ -115,6 +115,7 @@ public class MissionTests : GameTest
 		Assert.Equal(0, finishedCount);
 		r = Run("click closeButton");
 		Assert.Contains("title: DEFEAT", r);
+		Assert.DoesNotContain(log, line => line.Contains("achievement.frags"));
 		Assert.Contains("state: Statistics", r);
 		Assert.Equal(1, finishedCount);
 	}
