@@ -141,8 +141,11 @@ public static class Commands
 				foreach (string value in Values(go)) b.Append(go.name).Append(": ").Append(value).Append('\n');
 		Player local = Player.Find();
 		PlaneIdleAnimation idle = local != null && local.plane != null && local.plane.gameObject.activeInHierarchy ? local.plane.GetComponent<PlaneIdleAnimation>() : null;
-		float tilt = idle != null ? idle.transform.localRotation.eulerAngles.z : 0;
-		if (idle != null) b.Append(idle.name).Append(": tilt ").Append(Mathf.RoundToInt(tilt > 180 ? tilt - 360 : tilt)).Append('\n');
+		if (idle != null)
+		{
+			float tilt = idle.transform.localRotation.eulerAngles.z;
+			b.Append(idle.name).Append(": tilt ").Append(Mathf.RoundToInt(tilt > 180 ? tilt - 360 : tilt)).Append('\n');
+		}
 		return b.ToString();
 	}
 
