@@ -190,7 +190,7 @@ public static class Scenes
 		multikill.fragType = FragsController.FragType.Ground;
 		multikill.count = 2;
 		Achievement<MissionFragAchievement>(t, "missionfrags", "Sniper", "Complete a mission with at most 100 frag points").maxFragCount = 100;
-		Achievement<MissionTimeAchievement>(t, "missiontime", "Endurance", "Fly a mission for 60 seconds").time = 60;
+		Achievement<MissionTimeAchievement>(t, "missiontime", "Blitz", "Complete a mission within 60 seconds").time = 60;
 		Achievement<GameTimeAchievement>(t, "gametime", "Veteran", "Play for an hour").time = 3600;
 		Achievement<MissionsAchievement>(t, "missions", "Campaign Hero", "Complete all 20 missions").missionCount = 20;
 		AirplaneMissionAchievement planeMissions = Achievement<AirplaneMissionAchievement>(t, "planemissions", "Loyal Pilot", "Win 5 missions with the first plane");

@@ -9,8 +9,7 @@ public class MissionResult : MonoBehaviour, MissionListener {
 	int points;
 	FragsController fragsController;
 
-	// Counting stops only in MissionFinished, which a completed mission never calls, so the
-	// statistics screen reads every frag of the mission.
+	// Counting stops in MissionFinished, when the mission is completed or ends in defeat.
 	public void MissionStarted() {
 		fragsController = FragsController.Find();
 		if (fragsController != null) {

@@ -131,8 +131,8 @@ public class MissionScenario : Scenario
     }
 
     /// <summary>
-    /// finished is set only when the player declines or cannot revive, so after a revival a later
-    /// death or mission end runs this again.
+    /// finished is set when the mission is completed, or when the player declines or cannot revive,
+    /// so after a revival a later death or mission end runs this again.
     /// </summary>
     private void FinishMission(bool completed)
     {
@@ -155,6 +155,13 @@ public class MissionScenario : Scenario
             if(!completed){
                 Invoke("showResurrection", DELAY);
             }else{
+                scenarioTimer.pause = true;
+                finished = true;
+                Game.time += scenarioTimer.value;
+                foreach (MissionListener mission in GetComponentsInChildren(typeof(MissionListener)))
+                {
+                    mission.MissionFinished();
+                }
                 Invoke("Finish", DELAY);
             }
         }

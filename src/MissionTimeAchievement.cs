@@ -21,8 +21,8 @@ public class MissionTimeAchievement : Achievement {
 
 	private void OnScenarioFinished(Scenario scenario) {
 		scenario.onFinished -= OnScenarioFinished;
-		// Awarded when the timer is at least time at the finish; progress jumps straight to 1.
-		if (scenario.scenarioTimer.value >= time) {
+		// Awarded when the mission is completed with the timer at most time; progress jumps straight to 1.
+		if (((MissionScenario) scenario).missionCompleted && scenario.scenarioTimer.value <= time) {
 			UpdateProgress(1.0f);
 			AchievementDialog.Show(title);
 			Player.UpdateMedalCount();

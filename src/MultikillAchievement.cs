@@ -43,20 +43,20 @@ public class MultikillAchievement : Achievement {
 			// constant during a frame.
 			if (time == Time.time) {
 				killCount++;
-				if (killCount >= count) {
-					UpdateProgress(1.0f);
-					AchievementDialog.Show(title);
-					Player.UpdateMedalCount();
-					fragsController.onAddedFragBonus -= OnAddedFragBonus;
-					fragsController = null;
-					// Earned, so it stops listening for future scenarios too.
-					Scenario.onLoaded -= OnScenarioLoaded;
-				}
 			}
 			else {
 				// A kill in a later frame starts a fresh streak of one.
 				killCount = 1;
 				time = Time.time;
+			}
+			if (killCount >= count) {
+				UpdateProgress(1.0f);
+				AchievementDialog.Show(title);
+				Player.UpdateMedalCount();
+				fragsController.onAddedFragBonus -= OnAddedFragBonus;
+				fragsController = null;
+				// Earned, so it stops listening for future scenarios too.
+				Scenario.onLoaded -= OnScenarioLoaded;
 			}
 		}
 	}

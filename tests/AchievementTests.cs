@@ -66,7 +66,7 @@ public class AchievementTests : GameTest
 		Player.onMedalCountUpdated += c => medals = c;
 		FragsController.Find().points[0] = 50;
 		Run("click startButton");
-		Wait(61);
+		Wait(40);
 		Run("hit Target1 100");
 		Assert.Contains("Ace", shown);
 		Assert.True(controller.achievements[0].completed);
@@ -100,6 +100,16 @@ public class AchievementTests : GameTest
 		Record();
 		AssertDone(multikill, "Double Strike");
 		Assert.Equal(1, controller.medalCount);
+	}
+
+	[Fact]
+	public void MultikillOfOneIsEarnedByALoneKill()
+	{
+		Mission();
+		Run("click startButton");
+		((MultikillAchievement)controller.achievements[1]).count = 1;
+		FragsController.Find().AddFrag(0, FragsController.FragType.Ground);
+		Assert.True(controller.achievements[1].completed);
 	}
 
 	[Fact]

@@ -73,6 +73,19 @@ public class MissionTests : GameTest
 	}
 
 	[Fact]
+	public void DeathAfterVictoryStillEndsInVictory()
+	{
+		MissionScenario s = Play();
+		Run("hit Target1 100", "hit Target2 100", "hit PlayerPlane 1000");
+		string r = Run("wait 4");
+		Assert.Contains("title: VICTORY", r);
+		Assert.DoesNotContain("state: ConfirmDialog", r);
+		Assert.True(s.scenarioTimer.pause);
+		Assert.Equal(s.scenarioTimer.value, Game.time, 3);
+		Assert.Equal(1, finishedCount);
+	}
+
+	[Fact]
 	public void VictoryOffersNewlyAffordablePlane()
 	{
 		PlayerPrefs.SetInt(MissionData.Key(5, "status"), 1);
@@ -162,6 +175,7 @@ public class MissionTests : GameTest
 		Assert.Contains("title: DEFEAT", Run("click confirmButton", "wait 4"));
 		Assert.Equal(1, finishedCount);
 		Assert.Equal(s.scenarioTimer.value, Game.time, 3);
+		Assert.False(AchievementsController.Find().achievements[3].completed);
 	}
 
 	[Fact]
