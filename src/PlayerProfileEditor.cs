@@ -284,13 +284,13 @@ public class PlayerProfileEditor : MonoBehaviour
 				int count = 0;
 				for (int i = 0; i < nickChar.Length; i++)
 				{
-					if (forStr.IndexOf(nickChar[i]) >= 0)
+					if (string.CompareOrdinal(nickname, i, forStr, 0, length) == 0)
 					{
 						Debug.Log("charArray====charArray-------" + " :" + nickChar[i]);
 						count++;
 					}
 				}
-				if (count == length)
+				if (count > 0)
 				{
 					nickflag = false;
 				}
@@ -311,8 +311,11 @@ public class PlayerProfileEditor : MonoBehaviour
 				openfalg = true;
 				//popdialog
 				ConfirmDialog dialog = ConfirmDialog.Show("存在敏感字符，请重新输入", string.Empty, string.Empty);
-				dialog.confirmButtonTip.text = "取消";
-				dialog.cancelButtonTip.text = "确定";
+				if (dialog != null)
+				{
+					dialog.confirmButtonTip.text = "取消";
+					dialog.cancelButtonTip.text = "确定";
+				}
 				
 			}
 			

@@ -216,6 +216,12 @@ public class MenuTests : GameTest
 		R("enter");
 		Assert.Contains("nickLabel: 玩家", R("click ConfirmDialog/cancelButton"));
 		Assert.Equal("玩家", Player.nickname);
+		R("click nickButton");
+		Assert.Contains("nickLabel: VA", R("type VA"));
+		Assert.Contains("存在敏感字符", R("type 操操"));
+		R("enter");
+		Assert.Equal("玩家", Player.nickname);
+		R("click ConfirmDialog/cancelButton");
 		Assert.Contains("sound off", R("click soundButton"));
 		Assert.False(PlayerProfileEditor.sound || Game.sound);
 		Assert.Contains("sound on", R("click soundButton"));
