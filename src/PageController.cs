@@ -66,8 +66,8 @@ public class PageController : UIController {
 	}
 
 	public override void ViewDidAppear() {
-		// Restores the stored page. If it no longer fits pageCount, SetPage ignores it.
-		SetPage(page);
+		// Restores the stored page, or the last page if it no longer fits pageCount.
+		SetPage(Math.Min(page, pageCount - 1));
 	}
 	
 	public void Show() {

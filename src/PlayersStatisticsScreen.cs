@@ -138,7 +138,8 @@ public class PlayersStatisticsScreen : UIController {
 	}
 
 	public void SetPlayerStatistics(PlayersStatistics playersStatistics) {
-		// Every call adds another handler, and this class never removes one.
+		// The handler is removed first, so a repeated call keeps a single one.
+		playersStatistics.onUpdated -= OnPlayersStatisticsUpdated;
 		playersStatistics.onUpdated += OnPlayersStatisticsUpdated;
 		UpdatePlayerList(playersStatistics.players);
 	}

@@ -28,7 +28,7 @@ public class WaitingScreen : UIController {
 	public void Show() {
 		UIStatesController controller = rootControler as UIStatesController;
 		animate = true;
-		indicator.SetState(state);
+		indicator.SetState(state % stateCount);
 		controller.Show(TAG);
 	}
 	

@@ -42,6 +42,10 @@ public class ScreenTests : GameTest
 		Assert.Equal(1, s.indicator.state);
 		s.Show();
 		Assert.Equal(2, s.indicator.state);
+		Steps(24, 1f);
+		s.Close();
+		s.Show();
+		Assert.Equal(1, s.indicator.state);
 	}
 
 	[Fact]
