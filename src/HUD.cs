@@ -25,7 +25,7 @@ public class HUD : UIController {
 	}
 
 	void Start () {
-		menuButton.onClicked += delegate(UIButton a) {
+		menuButton.onClicked += delegate(UIButton button) {
 			OnMenuButtonClicked();
 		};
 		// With the joystick enabled, touch control is set up on this object and the up and down

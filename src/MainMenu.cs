@@ -75,11 +75,11 @@ public class MainMenu : UIController {
 		// The plane tap zone and OnPayForDialog both read this selector.
 		m_planeSelector = this.transform.GetComponentInChildren<PlayerPlaneSelector>();
 		
-		campaignButton.onClicked += delegate(UIButton a) {
+		campaignButton.onClicked += delegate(UIButton button) {
 			campaignScreen.Show();
 		};
 
-		multiplayerButton.onClicked += delegate(UIButton a) {
+		multiplayerButton.onClicked += delegate(UIButton button) {
 			multiplayerScreen.Show();
 		};
 
@@ -87,11 +87,11 @@ public class MainMenu : UIController {
 		// afterwards.
 		multiplayerButton.disable = Application.internetReachability != NetworkReachability.ReachableViaLocalAreaNetwork;
 		
-		achievementButton.onClicked += delegate(UIButton a) {
+		achievementButton.onClicked += delegate(UIButton button) {
 			achievementsScreen.Show();
 		};
 		
-		moreGamesButton.onClicked += delegate(UIButton a) {
+		moreGamesButton.onClicked += delegate(UIButton button) {
 
 			Application.OpenURL("http://mm.10086.cn");
 			
@@ -100,7 +100,7 @@ public class MainMenu : UIController {
 			}
 		};
 
-		m_aboutButton.onClicked += delegate(UIButton a) {
+		m_aboutButton.onClicked += delegate(UIButton button) {
 			if(Common.ANDROID_PAY_TYPE == Common.ANDROID_PAY_TYPE_A_GAME){
 				ConfirmDialog dialog = ConfirmDialog.Show("本游戏版权归样例游戏工作室所有，\r\n游戏中的文字、图片等内容均为游戏版权所有者的个人态度或立场，\r\n中国移动对此不承担任何法律责任。", string.Empty, string.Empty);
 				dialog.confirmButtonTip.text = "取消";
@@ -117,13 +117,13 @@ public class MainMenu : UIController {
 
 		};
 
-		m_shopButton.onClicked += delegate(UIButton a) {
+		m_shopButton.onClicked += delegate(UIButton button) {
 			ShopScreen dialog = ShopScreen.Find();
 			dialog.setInGame(false);
 			dialog.Show();
 		};
 		
-		gameCenterButton.onClicked += delegate(UIButton a) {
+		gameCenterButton.onClicked += delegate(UIButton button) {
 			RankDialog dialog2 = RankDialog.Show("loading");
 
 			GameObject dynamicGameObject = GameObject.Find(Common.DYNAIMC_GAMEOBJECT_NAME);

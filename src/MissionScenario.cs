@@ -48,7 +48,7 @@ public class MissionScenario : Scenario
             {
                 // Touch controls are disabled while the pause menu is open; they are enabled again
                 // when the objective screen starts the mission.
-                hud.onMenuButtonClicked += delegate (HUD a) {
+                hud.onMenuButtonClicked += delegate (HUD sender) {
                     pauseMenu.Show();
 
 				    if(LogicTouch.getInstance != null)
@@ -86,7 +86,7 @@ public class MissionScenario : Scenario
             
             // The timer stays paused and the plane is not spawned until the player starts from the
             // objective screen.
-            objectiveScreen.onStarted += delegate(ObjectiveScreen a)
+            objectiveScreen.onStarted += delegate(ObjectiveScreen screen)
             {
                 scenarioTimer.pause = false;
 
@@ -107,7 +107,7 @@ public class MissionScenario : Scenario
         }
     }
     
-    private void OnMissionFialed(Mission obj)
+    private void OnMissionFialed(Mission mission)
     {
         FinishMission(false);
     }
@@ -158,9 +158,9 @@ public class MissionScenario : Scenario
                 scenarioTimer.pause = true;
                 finished = true;
                 Game.time += scenarioTimer.value;
-                foreach (MissionListener mission in GetComponentsInChildren(typeof(MissionListener)))
+                foreach (MissionListener missionListener in GetComponentsInChildren(typeof(MissionListener)))
                 {
-                    mission.MissionFinished();
+                    missionListener.MissionFinished();
                 }
                 Invoke("Finish", DELAY);
             }
@@ -259,9 +259,9 @@ public class MissionScenario : Scenario
         // the end sequence.
         Game.time += scenarioTimer.value;
         
-        foreach (MissionListener mission in GetComponentsInChildren(typeof(MissionListener)))
+        foreach (MissionListener missionListener in GetComponentsInChildren(typeof(MissionListener)))
         {
-            mission.MissionFinished();
+            missionListener.MissionFinished();
         }
         Finish();
     }
@@ -294,9 +294,9 @@ public class MissionScenario : Scenario
             finished = true;
             Game.time += scenarioTimer.value;
             
-            foreach (MissionListener mission in GetComponentsInChildren(typeof(MissionListener)))
+            foreach (MissionListener missionListener in GetComponentsInChildren(typeof(MissionListener)))
             {
-                mission.MissionFinished();
+                missionListener.MissionFinished();
             }
             Finish();
         }

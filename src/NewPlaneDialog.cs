@@ -28,11 +28,11 @@ public class NewPlaneDialog : UIController {
 	}
 	
 	void Start(){
-		selectButton.onClicked += delegate(UIButton a) {
+		selectButton.onClicked += delegate(UIButton button) {
 			Close(true);
 		};
 		
-		cancelButton.onClicked += delegate(UIButton a) {
+		cancelButton.onClicked += delegate(UIButton button) {
 			Close(false);
 		};
 	}

@@ -31,15 +31,15 @@ public class PageController : UIController {
 	bool isFocused;
 	
 	void Start () {
-		backButton.onClicked += delegate(UIButton a) {
+		backButton.onClicked += delegate(UIButton button) {
 			Back();
 		};
 
-		leftButton.onClicked += delegate(UIButton a) {
+		leftButton.onClicked += delegate(UIButton button) {
 			SetPage(page - 1);
 		};
 
-		rightButton.onClicked += delegate(UIButton a) {
+		rightButton.onClicked += delegate(UIButton button) {
 			SetPage(page + 1);
 		};
 		

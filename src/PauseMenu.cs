@@ -16,15 +16,15 @@ public class PauseMenu : UIController {
 	}
 	
 	void Start() {
-		restartButton.onClicked += delegate(UIButton a) {
+		restartButton.onClicked += delegate(UIButton button) {
             Game.RestartLevel();
 		};
 		
-		missionsButton.onClicked += delegate(UIButton a) {
+		missionsButton.onClicked += delegate(UIButton button) {
             Game.LoadCampaignScreen();
 		};
 		
-		resumeButton.onClicked += delegate(UIButton a) {
+		resumeButton.onClicked += delegate(UIButton button) {
 			Back();
 		};
 	}

@@ -24,11 +24,11 @@ public class PlayerPlaneSelector : UIController
 
 	void Start()
 	{
-		leftButton.onClicked += (a) => {
+		leftButton.onClicked += (button) => {
 			SelectAirplane (modelIndex - 1, true);
 		};
 		
-		rightButton.onClicked += (a) => {
+		rightButton.onClicked += (button) => {
 			SelectAirplane (modelIndex + 1, true);
 		};
 		airplaneData = AirplaneData.Find();

@@ -21,7 +21,7 @@ public class RankDialog : UIController {
 	}
 
 	void Start() {
-		closeButton.onClicked += delegate(UIButton a) {
+		closeButton.onClicked += delegate(UIButton button) {
 			UIStatesController controller = rootControler as UIStatesController;
 			controller.Back();
 		};

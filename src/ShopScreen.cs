@@ -25,7 +25,7 @@ public class ShopScreen : UIController {
 
 	void Start() {
 		buyButton.onClicked += OnBuyButtonClicked;
-		closeButton.onClicked += delegate(UIButton a) {
+		closeButton.onClicked += delegate(UIButton button) {
 			Close(false);
 		};
 	}
