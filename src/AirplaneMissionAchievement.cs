@@ -66,9 +66,9 @@ public class AirplaneMissionAchievement : Achievement {
 			// A mission already in the mask is not counted again, so replays give no progress.
 			if ((mask & (1 << mission)) == 0) {
 				// Adding the bit equals setting it, since the check above proved it clear.
-				completedMissionMask += (1 << (mission & 0x1F));
+				completedMissionMask += (1 << mission);
 				// E.g. 5 distinct missions of 20 gives 0.25.
-				UpdateProgress((float) completedMissionCount / (float) missionCount);
+				UpdateProgress((float) completedMissionCount / missionCount);
 				if (completed) {
 					Player.UpdateMedalCount();
 					AchievementDialog.Show(title);

@@ -37,7 +37,7 @@ public class AirplanesAchievement : Achievement {
 
 		// An empty airplane list gives 0/0, which is NaN; the comparison below then fails and
 		// nothing is saved.
-		float progress = (float) bought / (float) count;
+		float progress = (float) bought / count;
 		if (progress > this.progress) {
 			UpdateProgress(progress);
 			if (completed) {

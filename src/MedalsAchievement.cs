@@ -16,7 +16,7 @@ public class MedalsAchievement : Achievement {
 	/// Progress is count/medalCount and is only saved when it rises.
 	/// </summary>
 	private void OnMedalCountUpdated(int count) {
-		float progress = (float) count / (float) medalCount;
+		float progress = (float) count / medalCount;
 		if (progress > this.progress) {
 			UpdateProgress(progress);
 			if (completed) {

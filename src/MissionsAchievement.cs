@@ -25,7 +25,7 @@ public class MissionsAchievement : Achievement {
 		CampaignData campaignData = CampaignData.Find();
 		// Uses the campaign's total completed missions, e.g. 5 of 20 gives 0.25; stored progress
 		// never decreases here.
-		float progress = (float) campaignData.completedMissionCount / (float) missionCount;
+		float progress = (float) campaignData.completedMissionCount / missionCount;
 		if (progress > this.progress) {
 			UpdateProgress(progress);
 			if (completed) {

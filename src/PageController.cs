@@ -60,9 +60,9 @@ public class PageController : UIController {
 	public override void ViewWillAppear() {
 		// Ceiling of elements over buttons. Example: 9 elements over 4 buttons gives 2.25, so 3
 		// pages; 0 elements gives 0 pages.
-		float counter = (float)dataProvider.GetElementCount() / (float)buttons.Count;
-		float remainder = (int)counter;
-		pageCount = (counter > remainder) ? (int)remainder + 1 : (int)remainder;
+		float pages = (float)dataProvider.GetElementCount() / buttons.Count;
+		int fullPages = (int)pages;
+		pageCount = (pages > fullPages) ? fullPages + 1 : fullPages;
 	}
 
 	public override void ViewDidAppear() {
@@ -102,7 +102,7 @@ public class PageController : UIController {
 			if (!PlayerPrefs.HasKey(Common.TAG_FIRST_CHOOSE_1_GAME)){
 				Transform tranGuide = transform.Find("SkyTonightGuide");
 				if (tranGuide != null){
-					tranGuide.gameObject.SetActive(pageIndex == 0 ? true : false);
+					tranGuide.gameObject.SetActive(pageIndex == 0);
 				}
 			}
 		}

@@ -135,7 +135,7 @@ namespace UtilsTouch
 			{
 				// Goes through the static EasyTouch API rather than the stored touch instance, and
 				// has no getter.
-				EasyTouch.SetPickableLayer((LayerMask)value);
+				EasyTouch.SetPickableLayer(value);
 			}
 		}
 
