@@ -9,12 +9,12 @@ public class StartGame : UIController {
 	void Start() {
 		deathmatchButton.onClicked += delegate(UIButton button) {
 						// Stores the scenario index before the server scene loads.
-						MultiplayerScenarioLoader.multiplayerScenario =	0;
+						MultiplayerScenarioLoader.SetScenario(Scenario.Multiplayer.Deathmatch);
 						Application.LoadLevel(serverSceneName);	
 		};
 
         assaultButton.onClicked += delegate(UIButton button) {
-						MultiplayerScenarioLoader.multiplayerScenario = 1;
+						MultiplayerScenarioLoader.SetScenario(Scenario.Multiplayer.Assault);
 						Application.LoadLevel(serverSceneName);
 		};
 		

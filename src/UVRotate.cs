@@ -22,8 +22,8 @@ public class UVRotate {
 	/// for all entries.
 	/// </summary>
 	public static Vector2[] RotateUVArownd(Vector2 point, Vector2[] uv, float angle, int startIndex, int endIndex) {
-		float sinAngle = Mathf.Sin(0.0174532924F * angle);
-		float cosAngle = Mathf.Cos(0.0174532924F * angle);
+		float sinAngle = Mathf.Sin(Mathf.Deg2Rad * angle);
+		float cosAngle = Mathf.Cos(Mathf.Deg2Rad * angle);
 		for (int i = 0; i < uv.Length; i++) {
 			if (i >= startIndex && i <= endIndex) {
 				uv[i] -= point;
