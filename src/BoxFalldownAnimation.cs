@@ -16,9 +16,7 @@ public class BoxFalldownAnimation : AObject {
 		// The box falls at a constant gravity units per second, without accelerating. Once
 		// CheckHeight fails, it explodes and returns to the pool.
 		if (gameWorldSpace.CheckHeight(position + centerOffset)) {
-			float dt = Time.deltaTime;
-		
-			position += Vector3.down * gravity * dt;
+			position += Vector3.down * gravity * Time.deltaTime;
 		}
 		else {
 			if (explosionEffect != null) {

@@ -124,9 +124,7 @@ public class MainMenu : UIController {
 		};
 		
 		gameCenterButton.onClicked += delegate(UIButton button) {
-			RankDialog dialog2 = RankDialog.Show("loading");
-
-			GameObject dynamicGameObject = GameObject.Find(Common.DYNAIMC_GAMEOBJECT_NAME);
+			RankDialog.Show("loading");
 		};
 		
 		// One-shot flag: it is reset before showing, so a later return to the menu does not reopen
