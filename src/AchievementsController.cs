@@ -43,9 +43,9 @@ public class AchievementsController : MonoBehaviour {
 	/// </summary>
 	public static AchievementsController Find() {
 		// Returns null when no object has the tag or it lacks this component.
-		GameObject achievementsController = GameObject.FindWithTag(TAG);
-		if (achievementsController != null) {
-			return achievementsController.GetComponent<AchievementsController>();
+		GameObject obj = GameObject.FindWithTag(TAG);
+		if (obj != null) {
+			return obj.GetComponent<AchievementsController>();
 		}
 		return null;
 	}

@@ -31,8 +31,8 @@ public class BoxFalldownAnimation : AObject {
 	/// Instances come from the SceneResources pool, not from new objects.
 	/// </summary>
 	public void Instantiate(Vector3 position, Quaternion rotation) {
-		GameObject gameObject = SceneResources.Pop(this.gameObject, position, rotation);
-		gameObject.SetActiveRecursively(true);
+		GameObject obj = SceneResources.Pop(gameObject, position, rotation);
+		obj.SetActiveRecursively(true);
 	}
 	
 	public void Remove() {

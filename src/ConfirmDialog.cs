@@ -22,7 +22,7 @@ public class ConfirmDialog : UIController
     public UIText dialogTipTwo;
 
 
-    public static  ConfirmDialog Show(string text,string text1="",string text2="")
+    public static  ConfirmDialog Show(string text,string tipOne="",string tipTwo="")
     {
         // The dialog is looked up by the same tag string that the instance Show passes to the
         // states controller; if no object carries the tag, null is returned.
@@ -31,26 +31,26 @@ public class ConfirmDialog : UIController
         {
            ConfirmDialog dialog= go.GetComponent<ConfirmDialog>();
             dialog.dialogText.text = text;
-            if (!string.IsNullOrEmpty(text1))
+            if (!string.IsNullOrEmpty(tipOne))
             {
                 dialog.dialogTipOne.enabled = true;
-                dialog.dialogTipOne.text = text1;
+                dialog.dialogTipOne.text = tipOne;
             }
            
             else
             {
                 // An empty tip only clears its text; its enabled flag stays as an earlier call
                 // left it.
-                dialog.dialogTipOne.text = text1;
+                dialog.dialogTipOne.text = tipOne;
             }
-            if (!string.IsNullOrEmpty(text2))
+            if (!string.IsNullOrEmpty(tipTwo))
             {
                 dialog.dialogTipTwo.enabled = true;
-                dialog.dialogTipTwo.text = text2;
+                dialog.dialogTipTwo.text = tipTwo;
             }
             else
             {
-                dialog.dialogTipTwo.text = text2;
+                dialog.dialogTipTwo.text = tipTwo;
             }
             dialog.Show();
             return dialog;

@@ -139,17 +139,17 @@ public class PlayerProfileEditor : MonoBehaviour
 		// guide text is enlarged by 20 font units each time it is shown.
 		if (!PlayerPrefs.HasKey(Common.TAG_FIRST_EDIT_NICKNAME))
 		{
-			Transform t = this.transform.Find("SkyTonightGuiNickName");
-			if (t != null)
+			Transform guide = this.transform.Find("SkyTonightGuiNickName");
+			if (guide != null)
 			{
-				t.gameObject.SetActive(true);
-				Transform t1 = t.transform.FindChild("leftArrow/GuideText");
-				if (t1 != null)
+				guide.gameObject.SetActive(true);
+				Transform guideText = guide.transform.FindChild("leftArrow/GuideText");
+				if (guideText != null)
 				{
-					TextMesh m = t1.gameObject.GetComponent<TextMesh>();
-					if (m != null)
+					TextMesh text = guideText.gameObject.GetComponent<TextMesh>();
+					if (text != null)
 					{
-						      m.fontSize = m.fontSize + 20;
+						      text.fontSize = text.fontSize + 20;
 					}
 				}
 			}	
@@ -259,10 +259,10 @@ public class PlayerProfileEditor : MonoBehaviour
 		// guide again.
 		if (!PlayerPrefs.HasKey(Common.TAG_FIRST_EDIT_NICKNAME))
 		{
-			Transform t = this.transform.Find("SkyTonightGuiNickName");
-			if (t != null)
+			Transform guide = this.transform.Find("SkyTonightGuiNickName");
+			if (guide != null)
 			{
-				t.gameObject.SetActive(false);
+				guide.gameObject.SetActive(false);
 			}	
 			PlayerPrefs.SetInt(Common.TAG_FIRST_EDIT_NICKNAME, Common.TAG_FIRST_CHOOSE_VALUE);
 		}

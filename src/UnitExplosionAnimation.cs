@@ -20,8 +20,8 @@ public class UnitExplosionAnimation : AObject {
 	}
 
 	public void Instantiate(Vector3 position, Quaternion rotation) {
-		GameObject gameObject = SceneResources.Pop(this.gameObject, position, rotation);
-		gameObject.SetActiveRecursively(true);
+		GameObject obj = SceneResources.Pop(gameObject, position, rotation);
+		obj.SetActiveRecursively(true);
 	}
 	
 	public void Remove() {

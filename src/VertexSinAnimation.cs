@@ -6,7 +6,7 @@ public class VertexSinAnimation : MonoBehaviour {
 	public float speed = 4.0f;
 	public float step = 0.4f;
 
-	private Vector3[] baseHeight;
+	private Vector3[] baseVertices;
 	private Vector3[] vertices;
 	
 	private Mesh mesh;
@@ -18,8 +18,8 @@ public class VertexSinAnimation : MonoBehaviour {
 		// Writing through filter.mesh edits this object's own mesh instance, not the shared asset.
 		mesh = filter.mesh; 
 		// Original positions are kept so each frame offsets from them instead of accumulating.
-		baseHeight = mesh.vertices;  
-		vertices = new Vector3[baseHeight.Length]; 
+		baseVertices = mesh.vertices;  
+		vertices = new Vector3[baseVertices.Length]; 
 	} 
 	
 	void FixedUpdate(){  
@@ -28,7 +28,7 @@ public class VertexSinAnimation : MonoBehaviour {
 			time += Time.deltaTime;
 	 
 			for (int i = 0; i < vertices.Length; i++){
-				Vector3 vertex = baseHeight[i];
+				Vector3 vertex = baseVertices[i];
 				// Each vertex is phase-shifted by i*step; e.g. step 0.4 puts vertex 5 two radians
 				// ahead.
 				vertex.y += Mathf.Sin(time * speed + (i * step)) * scale;
