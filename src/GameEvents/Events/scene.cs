@@ -1,6 +1,4 @@
-using GameEvents;
 using System;
-using System.Runtime.CompilerServices;
 using UnityEngine;
 
 namespace GameEvents.Events
