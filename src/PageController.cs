@@ -66,8 +66,9 @@ public class PageController : UIController {
 	}
 
 	public override void ViewDidAppear() {
-		// Restores the stored page, or the last page if it no longer fits pageCount.
-		SetPage(Math.Min(page, pageCount - 1));
+		// Restores the stored page, or the last page if it no longer fits pageCount. With no
+		// pages this asks for page 0, which SetPage ignores.
+		SetPage(Math.Max(0, Math.Min(page, pageCount - 1)));
 	}
 	
 	public void Show() {

@@ -181,6 +181,11 @@ public class MenuTests : GameTest
 		PageController m = Find<MultiplayerScreen>().pageController;
 		Assert.Equal(1, m.pageCount);
 		Assert.False(m.rightButton.show);
+		R("key Escape");
+		Find<MultiplayerScreen>().scenarios = new MultiplayerScreen.MultiplayerScenario[0];
+		Assert.Contains("state: MultiplayerList", R("click multiplayerButton"));
+		Assert.Equal(0, m.pageCount);
+		Assert.Equal(0, m.pageIndicator.pageIndex);
 	}
 
 	[Fact]
