@@ -155,15 +155,23 @@ public class MissionScenario : Scenario
             if(!completed){
                 Invoke("showResurrection", DELAY);
             }else{
-                scenarioTimer.pause = true;
-                finished = true;
-                Game.time += scenarioTimer.value;
-                foreach (MissionListener missionListener in GetComponentsInChildren(typeof(MissionListener)))
-                {
-                    missionListener.MissionFinished();
-                }
+                EndMission();
                 Invoke("Finish", DELAY);
             }
+        }
+    }
+
+    private void EndMission()
+    {
+        scenarioTimer.pause = true;
+        finished = true;
+        // Adds the elapsed mission time once; finished then blocks FinishMission from repeating
+        // the end sequence.
+        Game.time += scenarioTimer.value;
+        
+        foreach (MissionListener missionListener in GetComponentsInChildren(typeof(MissionListener)))
+        {
+            missionListener.MissionFinished();
         }
     }
     
@@ -253,16 +261,7 @@ public class MissionScenario : Scenario
         _conf.onSure -= doResurrection;
         _conf.onSure -= gotoShop;
 
-        scenarioTimer.pause = true;
-        finished = true;
-        // Adds the elapsed mission time once; finished then blocks FinishMission from repeating
-        // the end sequence.
-        Game.time += scenarioTimer.value;
-        
-        foreach (MissionListener missionListener in GetComponentsInChildren(typeof(MissionListener)))
-        {
-            missionListener.MissionFinished();
-        }
+        EndMission();
         Finish();
     }
 
@@ -290,14 +289,7 @@ public class MissionScenario : Scenario
             missionStarded = true;
             playerSpawner.SpawnPlayer(Player.planeType);
         }else{
-            scenarioTimer.pause = true;
-            finished = true;
-            Game.time += scenarioTimer.value;
-            
-            foreach (MissionListener missionListener in GetComponentsInChildren(typeof(MissionListener)))
-            {
-                missionListener.MissionFinished();
-            }
+            EndMission();
             Finish();
         }
     }
