@@ -276,11 +276,11 @@ public class PlayerProfileEditor : MonoBehaviour
 		{
 			string nickname = keyboard.text;
 			bool nickflag = true;
+			char[] nickChar = nickname.ToCharArray();
 			//check nickname is ok
 			foreach (string forStr in stringName)
 			{
 				int length = forStr.Length;
-				char[] nickChar = nickname.ToCharArray();
 				int count = 0;
 				for (int i = 0; i < nickChar.Length; i++)
 				{
