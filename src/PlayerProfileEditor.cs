@@ -210,8 +210,11 @@ public class PlayerProfileEditor : MonoBehaviour
 		ConfirmDialog dialog = ConfirmDialog.Show("Do you really want reset profile data?", string.Empty, string.Empty);
 		if (dialog != null)
 		{
+			// Show keeps the button labels that an earlier caller swapped, so they are set back here.
 			// No handler is attached if Show returns null, so reset is never applied without a
 			// confirmation.
+			dialog.confirmButtonTip.text = "确定";
+			dialog.cancelButtonTip.text = "取消";
 			dialog.onClosed += OnDialogClosed;
 		}
 	}

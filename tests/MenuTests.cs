@@ -241,9 +241,14 @@ public class MenuTests : GameTest
 		StartGame();
 		Missions()[0].UpdateStatus(MissionData.Status.Gold);
 		Player.planeType = 1;
+		R("click m_aboutButton");
+		R("click ConfirmDialog/cancelButton");
 		bool? closed = null;
 		Find<ConfirmDialog>().onClosed += (d, c) => closed = c;
-		Assert.Contains("state: ConfirmDialog", R("click resetButton"));
+		string r = R("click resetButton");
+		Assert.Contains("state: ConfirmDialog", r);
+		Assert.Contains("confirmButtonTip: 确定", r);
+		Assert.Contains("cancelButtonTip: 取消", r);
 		Assert.Contains("state: MainMenu", R("click ConfirmDialog/cancelButton"));
 		Assert.False(closed);
 		Assert.Equal(1, Player.planeType);
