@@ -155,6 +155,8 @@ public class MissionScenario : Scenario
             if(!completed){
                 Invoke("showResurrection", DELAY);
             }else{
+                // A death earlier in the delay queued the revival prompt; the victory replaces it.
+                CancelInvoke("showResurrection");
                 EndMission();
                 Invoke("Finish", DELAY);
             }

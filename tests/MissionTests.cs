@@ -72,11 +72,15 @@ public class MissionTests : GameTest
 		Assert.Equal(1, MissionLoader.mission);
 	}
 
-	[Fact]
-	public void DeathAfterVictoryStillEndsInVictory()
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void DeathAndVictoryInOneDelayEndInVictory(bool deathFirst)
 	{
 		MissionScenario s = Play();
-		Run("hit Target1 100", "hit Target2 100", "hit PlayerPlane 1000");
+		Run("hit Target1 100");
+		if (deathFirst) Run("hit PlayerPlane 1000", "hit Target2 100");
+		else Run("hit Target2 100", "hit PlayerPlane 1000");
 		string r = Run("wait 4");
 		Assert.Contains("title: VICTORY", r);
 		Assert.DoesNotContain("state: ConfirmDialog", r);
