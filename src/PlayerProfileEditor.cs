@@ -15,7 +15,7 @@ public class PlayerProfileEditor : MonoBehaviour
 	private TouchScreenKeyboard keyboard;
 	private string nick;
 	private UISoundButtonView soundButtonView;
-	private string[] stringName = new string[]
+	private string[] blockedWords = new string[]
 	{"法轮功","李洪志","信徒","主佛","活摘","陆雪琴","法輪功","西藏","圣战","疆独","新疆","东伊运",
 		"东突","人间福报","自由新闻报","都市日报","头条日报","香港商报","香港电台","Discuss",
 		"华富财经","新报网站","The Standard","Hong Kong Herald. 台湾报纸","中央社新闻网","中央日报网络报",
@@ -281,13 +281,13 @@ public class PlayerProfileEditor : MonoBehaviour
 			bool nickflag = true;
 			char[] nickChar = nickname.ToCharArray();
 			//check nickname is ok
-			foreach (string forStr in stringName)
+			foreach (string blockedWord in blockedWords)
 			{
-				int length = forStr.Length;
+				int length = blockedWord.Length;
 				int count = 0;
 				for (int i = 0; i < nickChar.Length; i++)
 				{
-					if (string.CompareOrdinal(nickname, i, forStr, 0, length) == 0)
+					if (string.CompareOrdinal(nickname, i, blockedWord, 0, length) == 0)
 					{
 						Debug.Log("charArray====charArray-------" + " :" + nickChar[i]);
 						count++;
