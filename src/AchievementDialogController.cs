@@ -12,8 +12,7 @@ public class AchievementDialogController : MonoBehaviour{
 	
 	void OnDialogHidden(AchievementDialog dialog){
 		if(queue.Count > 0){
-			string text = queue.Dequeue();
-			achievementDialog.text = text;
+			achievementDialog.text = queue.Dequeue();
 			achievementDialog.Show();
 		}
 	}

@@ -274,8 +274,7 @@ namespace UtilsTouch
 			// Each joystick is destroyed through its own Destroy before the dictionary is cleared.
 			foreach (KeyValuePair<string, Joystick> pair in joysticks)
 			{
-				Joystick value = pair.Value;
-				value.Destroy();
+				pair.Value.Destroy();
 			}
 			
 			touch.enabledNGuiMode = false;
