@@ -3,7 +3,7 @@ using UnityEngine;
 public interface UIEventListener
 {
     /// <summary>
-    /// Presumably used by sources to rank listeners; this interface does not say which direction.
+    /// Sources offer a new touch to their listeners from the highest order down.
     /// </summary>
     int order { get; }
 
